@@ -78,7 +78,7 @@ namespace Intel.DAL.Services.Job
     }
 
     [Serializable]
-    public sealed class ParameterTreeNav : ParameterBase, Intel.DAL.Services.Job.IParameter
+    public sealed class ParameterTreeNav : ParameterBase, IParameter
     {
         public ParameterTreeNav(string identifierName)
             : base(identifierName, typeof(TreeNav), null)

@@ -26,7 +26,7 @@ namespace Intel.DAL.Services.Job
                 "{0} {1} {2}",
                 _type != null ? _type.Name : "null",
                 _name != null ? _name : "null",
-                _defaultValueExprStr != null ? string.Format("default={0}", _defaultValueExprStr.ToString()) : "" );
+                _defaultValueExprStr != null ? string.Format("default={0}", _defaultValueExprStr) : "" );
         }
     }
 }
